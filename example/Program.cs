@@ -25,6 +25,7 @@ public static class Program
     public static void Main()
     {
         Load(0);
+        Engine.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
             Console.WriteLine(Command(line));

@@ -35,7 +35,7 @@ public class gamemanagergun : MonoBehaviour
     {
         if(index==1)
         {
-            if(adiswatched)
+            if(Admanager.AdisWatched)
             {
                 startbut.gameObject.SetActive(true);
                 getweapon.gameObject.SetActive(false);

@@ -51,6 +51,27 @@ public class JobTests
     }
 
     [Fact]
+    public void Job2_UnlockTheBatWithARewardedAd()
+    {
+        Shop();
+        Run("press right");
+        Assert.Contains("start is not shown", Run("press start"));
+        Assert.Contains("shown baseball1 free | buttons left right ad start |", Run("press ad"));
+    }
+
+    [Theory]
+    [InlineData(0, "katana")]
+    [InlineData(1, "baseball")]
+    public void Job3_PlayWithTheChosenWeapon(int index, string shown)
+    {
+        Shop();
+        gamemanagergun.index = index;
+        Admanager.AdisWatched = true;
+        Assert.StartsWith("play | weapon " + shown, Run("wait 0.02", "press start"));
+        Assert.NotEqual(Program.weapon.katana.activeSelf, Program.weapon.baseball.activeSelf);
+    }
+
+    [Fact]
     public void Job4_StartARound()
     {
         string status = Round();
