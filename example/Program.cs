@@ -35,7 +35,7 @@ public static class Program
     {
         scene = index;
         SceneManager.requested = -1;
-        Engine.scene.Clear();
+        Engine.Unload();
         buttons.Clear();
         animators.Clear();
         if (index == 0)

@@ -106,6 +106,19 @@ public class Admanager : MonoBehaviour
         
     }
 
+    // The video ad is one object for the whole app, so a reloaded scene's manager must not find
+    // this one's handlers still on it.
+    void OnDestroy()
+    {
+        rewardedAd.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardedAd.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardedAd.OnAdOpening -= HandleRewardBasedVideoOpened;
+        rewardedAd.OnAdStarted -= HandleRewardBasedVideoStarted;
+        rewardedAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardedAd.OnAdClosed -= HandleRewardBasedVideoClosed;
+        rewardedAd.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+    }
+
     /// <summary>
     /// Clears game over and restarts counting so the same round continues; adloaded drops because
     /// the shown video is spent.

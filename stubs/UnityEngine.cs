@@ -200,6 +200,14 @@ namespace UnityEngine
             destroying.RemoveAll(d => d.t <= 0);
         }
 
+        /// <summary>Leaves the scene: OnDestroy on each started script, then the objects go.</summary>
+        public static void Unload()
+        {
+            foreach (MonoBehaviour script in scene.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(s => s.started).ToList())
+                Call(script, "OnDestroy");
+            scene.Clear();
+        }
+
         static IEnumerable<MonoBehaviour> Scripts() =>
             scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>();
 
