@@ -15,7 +15,6 @@ public class gamemanagergun : MonoBehaviour
     public Text getweapon;
     Vector3 deltaSwipe;
     bool katana;
-    bool adiswatched;
     /// <summary>
     /// Static so the choice carries into the play scene, where Gamemanager reads 0 as katana and 1
     /// as bat.
