@@ -7,9 +7,9 @@ using Xunit;
 // The scripts share static flags, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test for each job of JOBS.md, driven through the example as a player would, then the
+/// <summary>One test for each job of the game, driven through the example as a player would, then the
 /// branches the jobs rest on.</summary>
-public class JobTests
+public class GameTests
 {
     static string Run(params string[] commands)
     {
@@ -41,7 +41,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job1_ChooseAWeapon()
+    public void ChooseAWeapon()
     {
         Shop();
         Assert.Contains("shown baseball1 free getweapon | buttons left right ad |", Run("press right"));
@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_UnlockTheBatWithARewardedAd()
+    public void UnlockTheBatWithARewardedAd()
     {
         Shop();
         Run("press right");
@@ -62,7 +62,7 @@ public class JobTests
     [Theory]
     [InlineData(0, "katana")]
     [InlineData(1, "baseball")]
-    public void Job3_PlayWithTheChosenWeapon(int index, string shown)
+    public void PlayWithTheChosenWeapon(int index, string shown)
     {
         Shop();
         gamemanagergun.index = index;
@@ -72,7 +72,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_StartARound()
+    public void StartARound()
     {
         string status = Round();
         Assert.Contains("score 0 |", status);
@@ -86,14 +86,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_Swing()
+    public void Swing()
     {
         Round();
         Assert.Matches("triggers weapon:strike2? .* swish 1 ", Run("click"));
     }
 
     [Fact]
-    public void Job6_BreakVasesForScoreAndCombo()
+    public void BreakVasesForScoreAndCombo()
     {
         Round();
         WaitFor("vase", 2);
@@ -109,7 +109,7 @@ public class JobTests
     [InlineData("bomb")]
     [InlineData("cube")]
     [InlineData("drop")]
-    public void Job7_TheRoundEnds(string how)
+    public void TheRoundEnds(string how)
     {
         PlayerPrefs.SetInt("HighScore", 0);
         Round();
@@ -127,7 +127,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_ContinueWithARewardedAd()
+    public void ContinueWithARewardedAd()
     {
         Round();
         WaitFor("vase");
@@ -143,7 +143,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_Leave()
+    public void Leave()
     {
         PlayerPrefs.SetInt("HighScore", 7);
         Round();
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_KeyARestartsTheRound()
+    public void KeyARestartsTheRound()
     {
         Round();
         string status = Run("click", "drop", "key A");
@@ -167,7 +167,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_RewardedAds()
+    public void RewardedAds()
     {
         Admanager.adloaded = false;
         Shop();
@@ -177,7 +177,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TheTrack()
+    public void TheTrack()
     {
         Shop();
         Run("press start");
@@ -189,7 +189,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_KasaFeelsTheBat()
+    public void KasaFeelsTheBat()
     {
         Shop();
         Run("press start", "hit kasa");
